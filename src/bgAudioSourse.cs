@@ -61,7 +61,7 @@ public class bgAudioSourse : MonoBehaviour
             musicBtn.image.sprite = musicBtnSprites[0];
             bgMusic.time = time;
             bgMusic.Play();
-
+            MyGameController.instance.isMusicOn = true;
         }
     }
 

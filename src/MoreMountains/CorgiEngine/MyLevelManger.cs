@@ -42,9 +42,9 @@ public class MyLevelManger : MonoBehaviour
  
 		// GetInt returns 0 for a missing key, so a fresh install counts as not 1.
 		if (PlayerPrefs.GetInt("isVibrate")!=1) {
-			vibratebtnFrame.GetComponent<Image> ().sprite = defaultVibrateFrame;			
-		} else if (PlayerPrefs.GetInt("isVibrate")==1) {
 			vibratebtnFrame.GetComponent<Image> ().sprite = vibrateDisableFrame;			
+		} else if (PlayerPrefs.GetInt("isVibrate")==1) {
+			vibratebtnFrame.GetComponent<Image> ().sprite = defaultVibrateFrame;			
 		}
 	}
 	 
