@@ -89,7 +89,6 @@ public static class Program
         menu.defaultVibrateFrame = Sprite("vibrate-on");
         menu.vibrateDisableFrame = Sprite("vibrate-off");
         menu.vibratebtnFrame = Add<Image>(New("VibrateFrame")).gameObject;
-        menu.vibratebtnFrame.GetComponent<Image>().sprite = menu.defaultVibrateFrame;
 
         var gameplay = Add<myGameplayManger>(New("Gameplay"));
         gameplay.WinPointText = Add<Text>(New("WinPointText"));
