@@ -28,9 +28,8 @@ namespace MoreMountains.CorgiEngine
 
     public struct CorgiEnginePointsEvent
     {
-        public PointsMethods PointsMethod;
         public int Points;
-        public CorgiEnginePointsEvent(PointsMethods pointsMethod, int points) { PointsMethod = pointsMethod; Points = points; }
+        public CorgiEnginePointsEvent(PointsMethods pointsMethod, int points) { Points = points; }
     }
 
     public class GameManager : Singleton<GameManager>
