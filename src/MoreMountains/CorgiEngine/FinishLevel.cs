@@ -40,8 +40,8 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		IEnumerator ActiveLevelWinPanel()
 		{
-			MyGameController.instance.musicTime = 0;
 			bgAudioSourse.instane.musicStop();
+			MyGameController.instance.musicTime = 0;
 	 
 			SoundManager.Instance.PlaySound (LevelWinFx[0], transform.position);
 	 
