@@ -95,10 +95,10 @@ public class MyLevelManger : MonoBehaviour
  
 	public void PressedSettingBtn()
 	{
-		StartCoroutine (stiingBtn ());
+		StartCoroutine (SettingBtn ());
 	}
  
-	IEnumerator stiingBtn()
+	IEnumerator SettingBtn()
 	{
 		CamAnim.Play ("cameraMoveANimUI");
 		AllButtonpanel.SetActive (false);
