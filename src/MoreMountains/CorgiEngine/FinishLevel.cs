@@ -69,12 +69,12 @@ namespace MoreMountains.CorgiEngine
 			yield return new WaitForSeconds(0.8f);
 	 
 			if (Singleton<LevelManager>.Instance != null) {
-				// Index p is the next level: finishing level 3 unlocks index 3. Nothing is
+				// nextLevel is the index of the next level: finishing level 3 unlocks index 3. Nothing is
 				// unlocked past the last level.
-				int p = MyGameController.instance.currentLevel ;
+				int nextLevel = MyGameController.instance.currentLevel ;
 	 
-				if (p < MyGameController.instance.forestlevels.Length) {
-					MyGameController.instance.forestlevels [p] = true;
+				if (nextLevel < MyGameController.instance.forestlevels.Length) {
+					MyGameController.instance.forestlevels [nextLevel] = true;
 				}
 	 
 				MyGameController.instance.currentLevel++;
